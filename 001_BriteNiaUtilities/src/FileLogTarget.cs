@@ -50,9 +50,8 @@ namespace BriteNia.Utilities
 				String userDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
 				String userLog = userDir + "\\" + m_fileName;
 
-				// The text before the first colon is the drive letter, for example C from
-				// C:\app\log.txt.
-				String drive = cwdLog.Split(Path.VolumeSeparatorChar)[0];
+				// The drive is the root of the path, for example C:\ from C:\app\log.txt.
+				String drive = Path.GetPathRoot(cwdLog);
 				DriveInfo d = new DriveInfo(drive);
 				if (d.DriveType == DriveType.Removable)
 				{

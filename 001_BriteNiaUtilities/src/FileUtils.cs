@@ -80,7 +80,7 @@ namespace BriteNia.Utilities
 				// C:\data\a\b.txt gives \a\b.txt, then a\b.txt; the root itself becomes an empty
 				// entry.
 				string relativePath = i.Replace(directory, "");
-				if (relativePath.StartsWith("\\"))
+				if (relativePath.StartsWith(Path.DirectorySeparatorChar.ToString()))
 				{
 					relativePath = relativePath.Substring(1);
 				}

@@ -45,9 +45,9 @@ namespace BriteNia.Utilities
 			m_cwdFile = cwd + "\\" + baseFileName;
 			m_userDirFile = userDir + "\\" + baseFileName;
 
-			// The drive comes from the text before the first colon of the current-directory path;
-			// a removable drive sets local to false, so that path is used.
-			String drive = m_cwdFile.Split(Path.VolumeSeparatorChar)[0];
+			// The drive is the root of the current-directory path; a removable drive sets local to
+			// false, so that path is used.
+			String drive = Path.GetPathRoot(m_cwdFile);
 			DriveInfo d = new DriveInfo(drive);
 			if (d.DriveType == DriveType.Removable)
 			{

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Diagnostics;
 using BriteNia.Utilities;
-using BriteNia.Utilities.Xml;
 using System;
 using System.Drawing;
 

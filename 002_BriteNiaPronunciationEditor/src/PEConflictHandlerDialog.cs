@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BriteNia.Utilities;
 using System.Text;
-using BriteNia.Utilities.Xml;
 using System.Collections.Generic;
 using System;
 using System.Drawing;
