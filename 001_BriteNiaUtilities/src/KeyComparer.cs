@@ -12,7 +12,7 @@ namespace BriteNia.Utilities
         public int Compare(string one, string two)
         {
             if (one == "Control" || one == "Alt" || one == "Shift")
-                return -1;
+                return (two == "Control" || two == "Alt" || two == "Shift") ? 0 : -1;
 
             if (two == "Control" || two == "Alt" || two == "Shift")
                 return 1;
