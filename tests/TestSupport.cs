@@ -17,7 +17,7 @@ namespace BriteNia.Tests
         /// <summary>
         /// The folder that the editor is built into and started from, with its shipped files.
         /// </summary>
-        internal static readonly string EditorFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "002_BriteNiaPronunciationEditor", "bin"));
+        internal static readonly string EditorFolder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "BriteNiaPronunciationEditor", "bin"));
 
         internal static string NewFolder()
         {
