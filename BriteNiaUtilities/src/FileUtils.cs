@@ -4,7 +4,6 @@
  * string. The methods share no state, and a null or missing path gives an empty list or an empty
  * string.
  */
-using System.Collections.Generic;
 using System.Resources;
 using System.Security.Cryptography;
 
@@ -58,7 +57,7 @@ namespace BriteNia.Utilities
 				try
 				{
 					//Fill the result and add all the files and subdirectories to the stack
-					result.AddRange(Directory.GetFiles(currentDirectory, "*." + "*"));
+					result.AddRange(Directory.GetFiles(currentDirectory, "*.*"));
 					result.Add(currentDirectory);
 					foreach (string subDirectory in Directory.GetDirectories(currentDirectory))
 					{
@@ -115,8 +114,7 @@ namespace BriteNia.Utilities
 			}
 
 			// Uppercase hex pairs joined by hyphens, such as 0A-1B-..., not bare hex.
-			string convert = BitConverter.ToString(hash);
-			return convert;
+			return BitConverter.ToString(hash);
 		}
 
 		/// <summary>

@@ -93,8 +93,7 @@ namespace BriteNia.Utilities
         /// </summary>
         static public DialogResult AskYesNoCancel(String text, String caption)
         {
-            DialogResult result = System.Windows.Forms.MessageBox.Show(text, caption, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-            return result;
+            return System.Windows.Forms.MessageBox.Show(text, caption, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
         }
 	}
 }

@@ -16,8 +16,7 @@ namespace BriteNia.Utilities
 	/// <summary>
 	/// Utility class to manage ini files
 	/// </summary>
-	public
-	class IniFileManager
+	public class IniFileManager
 	{
 		[DllImport("kernel32")]
 		static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
@@ -63,8 +62,7 @@ namespace BriteNia.Utilities
 		/// Constructor of Class
 		/// </summary>
 		/// <param name="completePath">complete path of the ini file</param>
-		public
-		IniFileManager(string completePath)
+		public IniFileManager(string completePath)
 		{
 			m_cwdFile = completePath;
 			m_userDirFile = completePath;

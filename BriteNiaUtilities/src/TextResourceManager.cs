@@ -328,12 +328,12 @@ namespace BriteNia.Utilities
                         // splits into S and Control, sorts to Control, S and joins as Control+S.
                         // An empty string splits into one empty entry and joins back to an empty
                         // string.
-                        string[] br = shortcutKeys.Replace(" ","").Split(',');
+                        string[] keyNames = shortcutKeys.Replace(" ","").Split(',');
 
                         //Smart shortcut keys. Put Control first and Alt/Shift if present
                         KeyComparer kc = new KeyComparer();
-                        Array.Sort(br, kc);
-                        shortcutKeys = String.Join("+", br);
+                        Array.Sort(keyNames, kc);
+                        shortcutKeys = String.Join("+", keyNames);
                            
                     }
 
@@ -477,8 +477,7 @@ namespace BriteNia.Utilities
             // Every language element must carry an id attribute; its value becomes the dictionary
             // key and the culture name later passed to CultureInfo.
             XmlNode attrId = languageNode.Attributes.GetNamedItem("id");
-            string languageName = attrId.Value;
-            return languageName;
+            return attrId.Value;
         }
         private Dictionary<string, string> GetAllControls(XmlNode languageNode)
         {
@@ -518,7 +517,7 @@ namespace BriteNia.Utilities
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
             XmlNodeList childNodes = languageNode.ChildNodes;
-            XmlNode controlsNode = null;
+            XmlNode messagesNode = null;
 
             foreach (XmlNode n in childNodes)
             {
@@ -526,16 +525,16 @@ namespace BriteNia.Utilities
                 // entry is keyed by its id attribute.
                 if (n.Name == "messages")
                 {
-                    controlsNode = n;
+                    messagesNode = n;
                     break;
                 }
             }
-            if (controlsNode == null)
+            if (messagesNode == null)
             {
                 return result;
             }
 
-            XmlNodeList thisNodes = controlsNode.ChildNodes;
+            XmlNodeList thisNodes = messagesNode.ChildNodes;
             foreach (XmlNode n in thisNodes)
             {
                 XmlNode attrId = n.Attributes.GetNamedItem("id");

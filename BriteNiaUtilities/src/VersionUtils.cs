@@ -15,8 +15,7 @@ namespace BriteNia.Utilities
 	/// <summary>
 	/// Utility class to help inserting manually-written versions in auto-generated files.
 	/// </summary>
-	public
-	class VersionUtils
+	public class VersionUtils
 	{
 
 		/// <summary>
