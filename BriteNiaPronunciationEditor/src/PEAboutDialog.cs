@@ -35,12 +35,12 @@ namespace BriteNia.PronunciationEditor
         }
         #endregion constructors
 
-        #region file menu handlers
-        private void OKButton_Click(object sender, System.EventArgs e)
+        #region event handlers
+        private void CloseButton_Click(object sender, System.EventArgs e)
         {
             this.Close();
         }
-        #endregion file menu handlers
+        #endregion event handlers
 
 
         private void URLLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
